@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows a smoothed frame time and rate on screen.
+/// </summary>
+public class FPSDisplay : MonoBehaviour
+{
+    float deltaTime = 0.0f;
+
+    void Update()
+    {
+        // Exponential moving average: each frame moves the estimate 10 percent toward the latest
+        // delta, steadying the readout.
+        deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
+    }
+
+    void OnGUI()
+    {
+        int w = Screen.width, h = Screen.height;
+        GUIStyle style = new GUIStyle();
+
+        // Label height and font size are a twentieth of screen height so the text scales with
+        // resolution.
+        Rect rect = new Rect(50, 20, w, h / 20);
+        style.alignment = TextAnchor.MiddleCenter;
+        style.fontSize = h / 20;
+        style.normal.textColor = new Color(0.0f, 0.0f, 0.5f, 1.0f);
+        float msec = deltaTime * 1000.0f;
+        float fps = 1.0f / deltaTime;
+        string text = string.Format("{0:0.0} ms ({1:0.} fps)", msec, fps);
+        GUI.Label(rect, text, style);
+    }
+}
