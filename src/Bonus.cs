@@ -88,7 +88,7 @@ public class Bonus : MonoBehaviour
 
                 // The text is drawn only during gameplay, while its timers keep running
                 // regardless.
-                if (PlayGame._stateGame !=States.GameState.InGame)
+                if (PlayGame._stateGame !=PlayGame.GameState.Gameplay)
                         return;
 
                 GUI.Label (new Rect (_x, _y, size.x, size.y), string.Empty + bonus, smallFont);

@@ -23,6 +23,7 @@ public class ControlSkill : MonoBehaviour
     void Start()
     {
         fruitSprites = Resources.LoadAll<Sprite>("Sprite/Menu/Fire");
+        changeIconSkillWhenChangePlayer();
     }
 
     // Update is called once per frame

@@ -7,7 +7,7 @@ using GoogleMobileAds.Api;
 public class MyAds : MonoBehaviour
 {
     public static MyAds current;
-    string url = "https://ads.example/host/myads.txt";
+    public string url = "https://ads.example/host/myads.txt";
 
     public static int _DBNAME = 1;
     public static int _NAME = 2;

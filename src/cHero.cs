@@ -25,6 +25,10 @@ public class cHero : MonoBehaviour
     public bool _debug = false;
     public static int IdGenaral = 0;
     public int _id = 0;
+    void Awake()
+    {
+        _ani = gameObject.GetComponent<Animator>();
+    }
     public void Start()
     {
         // Uses its own counter, separate from cActor's, so a hero and an actor may share an id.
