@@ -32,6 +32,28 @@ public class RuleTests
     }
 
     [Fact]
+    public void Skill_HitAppliesItsTierEffect()
+    {
+        Play.Battle();
+        Play.Blind();
+        var enemy = Play.Enemy(8, 0, 0);
+        foreach (var (lv, hit) in new (int, Func<bool>)[] { (0, () => enemy._timeEffectFire > 0), (4, () => enemy._timeEffectFreeze > 0), (8, () => enemy._timeEffectStun > 0) })
+        {
+            var ob = PoolPlayer.current.GetPoolObject(4);
+            var skill = ob.GetComponent<Skill>();
+            ob.transform.position = new Vector3(-6, 0, 0);
+            skill._positionTarget = enemy.transform.position;
+            skill.dame = 10;
+            skill._Lv = lv;
+            ob.SetActive(true);
+            Assert.True(Play.Until(() => !ob.activeSelf, 2));
+            Assert.True(hit());
+            Assert.NotNull(GameObject.Find("Effect(Clone)"));
+        }
+        Assert.Equal(1470, enemy._blood);
+    }
+
+    [Fact]
     public void Enemy_SetUpWidensSightAndUndoesBoss()
     {
         Play.Battle();
