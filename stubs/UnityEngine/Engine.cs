@@ -67,6 +67,8 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Input.down = Input.held && !Input.prev;
             Input.prev = Input.held;
+            // Behaviours added later in the frame have neither started nor a coroutine due, so this
+            // one list serves every pass.
             var all = Behaviours().ToList();
             foreach (var b in all)
                 if (!b.started && Live(b)) { b.started = true; Call(b, "Start"); }
@@ -76,7 +78,7 @@ namespace UnityEngine
                 if (a.enabled && a.gameObject.activeInHierarchy) a.Tick(Time.deltaTime);
             foreach (var p in invokes.Where(p => p.time <= Time.time + 1e-4f).ToList())
                 if (invokes.Remove(p)) Call(p.target, p.method);
-            foreach (var b in Behaviours().ToList())
+            foreach (var b in all)
                 foreach (var c in b.routines.ToList())
                     if (c.frame < frameCount && b.gameObject.activeInHierarchy && !Step(b, c)) b.routines.Remove(c);
             Triggers();
@@ -86,7 +88,7 @@ namespace UnityEngine
                 if (hit != null) Send(hit.gameObject, "OnMouseDown");
             }
             Drawn.Clear();
-            foreach (var b in Behaviours().ToList())
+            foreach (var b in all)
                 if (b.started && Live(b)) Call(b, "OnGUI");
         }
 
