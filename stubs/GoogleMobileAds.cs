@@ -2,7 +2,6 @@
 // (UnityEngine.Advertisements). No ad service: every request is filled with a blank test ad and
 // raises OnAdLoaded; Show prints a line and raises OnAdOpening; an interstitial is spent once shown.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -21,13 +20,12 @@ namespace GoogleMobileAds.Api
     public class AdRequest
     {
         public const string TestDeviceSimulator = "SIMULATOR";
-        public readonly List<string> keywords = new List<string>();
 
         public class Builder
         {
             readonly AdRequest request = new AdRequest();
             public Builder AddTestDevice(string id) { return this; }
-            public Builder AddKeyword(string keyword) { request.keywords.Add(keyword); return this; }
+            public Builder AddKeyword(string keyword) { return this; }
             public Builder SetGender(Gender gender) { return this; }
             public Builder SetBirthday(DateTime birthday) { return this; }
             public Builder TagForChildDirectedTreatment(bool tag) { return this; }
@@ -67,8 +65,8 @@ namespace GoogleMobileAds.Api
     {
         public BannerView(string adUnitId, AdSize size, AdPosition position) : base(adUnitId) { }
 
-        public void Show() { if (loaded && !destroyed) Open("Banner"); }
-        public void Hide() { if (loaded && !destroyed) Debug.Log("Banner ad hidden"); }
+        public void Show() { if (loaded) Open("Banner"); }
+        public void Hide() { if (loaded) Debug.Log("Banner ad hidden"); }
         public void Destroy() { if (!destroyed) Debug.Log("Banner ad destroyed"); destroyed = true; loaded = false; }
     }
 
@@ -76,7 +74,7 @@ namespace GoogleMobileAds.Api
     {
         public InterstitialAd(string adUnitId) : base(adUnitId) { }
 
-        public bool IsLoaded() { return loaded && !destroyed; }
+        public bool IsLoaded() { return loaded; }
 
         public void Show()
         {
