@@ -51,7 +51,8 @@ public static class Program
         Console.WriteLine("state {0}, gold {1}, diamonds {2}, level {3}, best level {4}, skill levels {5}",
             PlayGame._stateGame, PlayGame._Gold.Get(), PlayGame._Diamon.Get(), PlayGame._currentLevel.Get(),
             PlayGame._HightLevel.Get(), string.Join(" ", PlayGame._levelSkill.Select(c => c.Get())));
-        Console.WriteLine("camera x {0:0.00}; upgrades go to type {1}; icons {2} | {3}", Camera.main.transform.position.x, PlayGame._IndexUpdateIcon,
+        Console.WriteLine("camera x {0:0.00}, far background x {1:0.00}; upgrades go to type {2}; icons {3} | {4}", Camera.main.transform.position.x,
+            GameObject.Find("FarBG").transform.position.x, PlayGame._IndexUpdateIcon,
             string.Join(" ", Enumerable.Range(0, 4).Select(i => GameObject.Find("Skill" + i).GetComponent<SpriteRenderer>().sprite?.name)),
             GameObject.Find("IconSpecial").GetComponent<SpriteRenderer>().sprite?.name);
         var ads = MyAds.current;

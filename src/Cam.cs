@@ -55,6 +55,7 @@ public class Cam : MonoBehaviour {
     // Update is called once per frame
     void Update ()
     {
+        moveFarBGX = 0;
         // Dragging is ignored while a player type is being chosen, while the game state is not 0,
         // or during the tutorial.
         if (PlayGame._ChooseTypePlayerGP != -1 || (PlayGame._stateGame != 0) || PlayGame.IsTutorial())
@@ -75,6 +76,7 @@ public class Cam : MonoBehaviour {
             Vector3 differenceMousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             differenceMousePos.z = 0;
             differenceMousePos.y = 0;
+            float x = transform.position.x;
 
             // Moving by the start minus the current point drags the view opposite to the finger,
             // so the world appears to follow it.
@@ -91,6 +93,8 @@ public class Cam : MonoBehaviour {
             {
                 transform.position = new Vector3(-2.9f, 0, transform.position.z);
             }
+            // The far background pans by the camera's x shift in this frame.
+            moveFarBGX = transform.position.x - x;
 
         }
     }

@@ -131,17 +131,21 @@ public class PlayGame : MonoBehaviour
     }
 
     /// <summary>
-    /// The promo panel comes up as the coin screen; closing it calls ShowGame.
+    /// The promo panel comes up as the coin screen; closing it calls ShowGame. The panel is turned
+    /// on again first, so that its OnEnable brings back its text and button.
     /// </summary>
     public static void ShowCoin()
     {
         _stateGame = GameState.MyAds;
+        MyAds.current.gameObject.SetActive(true);
         MyAds.current.ShowMyAds(Camera.main.transform.position);
     }
 
     public static void ShowGame()
     {
         MyAds.current.HideMyAds();
+        // Turned off as MyAds.Destroy does, so that its OnGUI no longer draws over the battle.
+        MyAds.current.gameObject.SetActive(false);
         _stateGame = GameState.Gameplay;
     }
 

@@ -24,6 +24,12 @@ public class JobTests
         Assert.Equal(0.1f, Camera.main.rect.x, 3);
     }
 
+    /// <summary>Whether the promo panel drew its message or its diamond button in the last frame.</summary>
+    static bool PromoDrawn()
+    {
+        return Engine.Drawn.Any(d => d.kind == "button" || d.text.Contains("iamond"));
+    }
+
     [Fact]
     public void J2_PromoPanel()
     {
@@ -41,9 +47,10 @@ public class JobTests
         Assert.Equal(1, ads._currentIndexAds);
         Assert.Same(ads._SpriteAdsGame[1], ads.spr.sprite);
         Assert.Contains("OpenURL https://play.example/store/apps/details?id=com.example.pocketfarm", Play.Out(() => GameScene.Tap("ImageAds")));
+        Assert.True(PromoDrawn());
         GameScene.Tap("CloseAds");
         Assert.Equal(PlayGame.GameState.Gameplay, PlayGame._stateGame);
-        Assert.False(ads._ShowAds);
+        Assert.False(ads._ShowAds || PromoDrawn());
     }
 
     [Fact]
@@ -58,6 +65,7 @@ public class JobTests
         Play.Launch(server: false);
         GameScene.Tap("CloseAds");
         Assert.Equal(PlayGame.GameState.Gameplay, PlayGame._stateGame);
+        Assert.False(PromoDrawn());
     }
 
     [Fact]
@@ -140,8 +148,10 @@ public class JobTests
         Assert.Equal((1, 50), (PlayGame._levelSkill[0].Get(), PlayGame._Gold.Get()));
         Assert.Equal(PlayGame.GameState.MyAds, PlayGame._stateGame);
         Assert.Equal((true, new Vector3(0, 0, -5)), (MyAds.current._ShowAds, MyAds.current.transform.position));
+        Assert.True(Play.Drawn("  Install game to get Free Diamond!") && Play.Drawn("Get 3 diamond"));
         GameScene.Tap("CloseAds");
         Assert.Equal(PlayGame.GameState.Gameplay, PlayGame._stateGame);
+        Assert.False(PromoDrawn());
     }
 
     static string Icons()
@@ -167,6 +177,7 @@ public class JobTests
         Engine.Frame();
         Engine.Release();
         Engine.Frame();
+        Assert.Equal(Camera.main.transform.position.x, GameObject.Find("FarBG").transform.position.x, 3);
         return Camera.main.transform.position.x;
     }
 
@@ -180,12 +191,6 @@ public class JobTests
         Assert.Equal(0f, Camera.main.transform.position.y);
         PlayGame.ShowLose();
         Assert.Equal(-2.9f, Drag(1920, 0));
-        PlayGame.ShowGame();
-        var bg = GameObject.Find("FarBG").transform;
-        Cam.moveFarBGX = 0.1f;
-        Engine.Run(0.5f);
-        Cam.moveFarBGX = 0;
-        Assert.Equal(3f, bg.position.x, 3);
     }
 
     [Fact]
