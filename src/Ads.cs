@@ -49,6 +49,9 @@ public class Ads : MonoBehaviour
     public void RequestInterstitial()
     {
 		string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+        // The interstitial it replaces is destroyed first.
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(adUnitId);
 
 
@@ -85,7 +88,7 @@ public class Ads : MonoBehaviour
 
     /// <summary>
     /// If the interstitial is loaded it is shown at once. Otherwise it is requested again and
-    /// retried after 3 seconds, then destroyed after 4 seconds.
+    /// retried after 3 seconds; the retry cancels the destroy set for 4 seconds.
     /// </summary>
     public void ShowInterstitial()
     {
@@ -102,7 +105,7 @@ public class Ads : MonoBehaviour
             
             RequestInterstitial();
             // The delays are multiplied by timeScale, so at timeScale 0.5 the retry happens after
-            // 1.5 seconds, and at 0 both fire right away.
+            // 1.5 seconds, and at 0 it runs right away.
             Invoke("ShowInt", 3f * Time.timeScale);
             Invoke("DestroyInterstitial", 4.0f * Time.timeScale);
             print("Interstitial is not ready yet.");
@@ -111,6 +114,8 @@ public class Ads : MonoBehaviour
 
     private void ShowInt()
     {
+        // An ad shown here stays on screen, and one still loading is kept for the next call.
+        CancelInvoke("DestroyInterstitial");
         DestroyBanner();
         if (interstitial.IsLoaded())
         {

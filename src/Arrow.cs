@@ -56,8 +56,9 @@ public class Arrow : MonoBehaviour
                 updateRotate3 = true;
 		
                 // Hidden until the first Update so the arrow is not drawn for a frame at its
-                // previous pooled position.
+                // previous pooled position. The collider stays off until Update turns it on.
                 gameObject.GetComponent<Renderer>().enabled = false;
+                GetComponent<Collider2D> ().enabled = false;
 
 				
                 _isShoot = true;
@@ -66,7 +67,7 @@ public class Arrow : MonoBehaviour
                             if (_type == 0) {
                                         transform.localScale = new Vector3 (1, 1, 1);
 					}
-					if (_type == 1 || _type == 2 || _isPlayer == -1) {
+					if (_type == 1 || _type == 2 || (_isPlayer == -1 && _type != 3)) {
                                         if (_isPlayer == 1) {
                                                     transform.localScale = new Vector3 (0.5f, 0.5f, 1);
                                             } else {
@@ -153,20 +154,20 @@ public class Arrow : MonoBehaviour
         // Update is called once per frame
         void Update ()
         {
-                // The collider is turned on only once the arrow passes the target's x in its
+                // The collider is turned on only once the arrow reaches the target's x in its
                 // direction of travel, so it cannot hit anything earlier. offX gives the
                 // direction.
                 if (target != null) {
                             if (offX >= 0) {
                                         if (updateRotate3) {
-                                                if (transform.position.x < path [3].x && updateRotate3) {
+                                                if (transform.position.x >= path [3].x && updateRotate3) {
                                                 
 						 updateRotate3 = false;
                                                 GetComponent<Collider2D> ().enabled = true;
                                                     }
                                             }
                                 } else {
-                                        if (transform.position.x > path [3].x && updateRotate3) {
+                                        if (transform.position.x <= path [3].x && updateRotate3) {
 						
 						 updateRotate3 = false;
 						GetComponent<Collider2D> ().enabled = true;

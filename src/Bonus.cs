@@ -77,7 +77,7 @@ public class Bonus : MonoBehaviour
                             // The font size is the pixel height of the AllGame sprite, so AllGame
                             // must have run Start first.
                             smallFont.fontSize = (int)AllGame.current.hight;
-                            GUI.skin.label.alignment = TextAnchor.MiddleCenter;
+                            smallFont.alignment = TextAnchor.MiddleCenter;
                             smallFont.normal.textColor = Color.red;
                             smallFont.fontStyle = FontStyle.Bold;
                             // The label is sized from fixed sample text, so a longer bonus string

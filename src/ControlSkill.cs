@@ -38,9 +38,8 @@ public class ControlSkill : MonoBehaviour
     public void checkTouch(Vector3 pos)
     {
         Vector2 wp = Camera.main.ScreenToWorldPoint(pos);
-        // If nothing is under the tap, the previous selection is kept, so a tap on empty space can
-        // act on the last selected icon.
-        selected = Physics2D.OverlapPointNonAlloc(wp, hit) >= 1 ? hit[0].gameObject : selected;
+        // If nothing is under the tap, nothing is selected, so a tap on empty space buys nothing.
+        selected = Physics2D.OverlapPointNonAlloc(wp, hit) >= 1 ? hit[0].gameObject : null;
         if (selected)
         {
             // Each icon is active only inside its tier; with 4 levels per tier, Skill0 accepts

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using System.Linq;
 using GoogleMobileAds;
 using GoogleMobileAds.Api;
 
@@ -282,8 +283,8 @@ public class MyAds : MonoBehaviour
             Debug.Log("LOAD MY ADS: ");
             Parse = www.text;
             // The list is split on '-'. The text before the first '-' is skipped, so "x-a-b"
-            // yields 2 entries.
-            StringGame = Parse.Split('-');
+            // yields 2 entries. An entry with fewer than 7 comma separated fields is dropped too.
+            StringGame = Parse.Split('-').Where((s, k) => k == 0 || s.Split(',').Length > _LINKIMAGE).ToArray();
 
             _numberAds = StringGame.Length - 1;
             MyAdsClass = new ClassMyAds[_numberAds];
@@ -292,14 +293,13 @@ public class MyAds : MonoBehaviour
             {
                 MyAdsClass[i] = new ClassMyAds();
                 // Each entry is comma separated. Field 0 is unused and fields 1 to 6 are read, so
-                // every entry needs at least 7 fields. Fewer fields, or a non-integer bonus,
-                // throws and stops the parse.
+                // every entry needs at least 7 fields. A non-integer bonus counts as 0.
                 string[] temp = StringGame[i + 1].Split(',');
                 MyAdsClass[i]._dbName = temp[_DBNAME];
                 MyAdsClass[i]._Name = temp[_NAME];
                 MyAdsClass[i]._link = temp[_LINK];
                 MyAdsClass[i]._PackName = temp[_PACK];
-                MyAdsClass[i].Bonus = System.Int32.Parse(temp[_BONUS]);
+                System.Int32.TryParse(temp[_BONUS], out MyAdsClass[i].Bonus);
 
                 if (MyAdsClass[i].Bonus > 0)
                 {
@@ -479,6 +479,9 @@ public class MyAds : MonoBehaviour
 
     void OnGUI()
     {
+        // Nothing is drawn or pressed while the panel is hidden.
+        if (!_ShowAds)
+            return;
         // The layout is recomputed only when setUp is set, because GameObject.Find and the
         // GUIStyle setup are too costly to run every GUI pass.
         if (setUp)
@@ -496,7 +499,7 @@ public class MyAds : MonoBehaviour
             smallFont = new GUIStyle(GUI.skin.button);
             smallFont.font = f;
             smallFont.fontSize = Screen.height / 30;
-            GUI.skin.button.alignment = TextAnchor.MiddleCenter;
+            smallFont.alignment = TextAnchor.MiddleCenter;
             smallFont.normal.textColor = Color.white;
             smallFont.fontStyle = FontStyle.Bold;
             // The button is sized from fixed sample text, so longer bonus labels can overflow it.
@@ -520,7 +523,7 @@ public class MyAds : MonoBehaviour
             smallFont2 = new GUIStyle(GUI.skin.label);
             smallFont2.font = f;
             smallFont2.fontSize = Screen.height / 35;
-            GUI.skin.label.alignment = TextAnchor.MiddleCenter;
+            smallFont2.alignment = TextAnchor.MiddleCenter;
             smallFont2.normal.textColor = Color.green;
             smallFont2.fontStyle = FontStyle.Bold;
             bonus2 = "  Install game to get Free Diamond!";

@@ -35,7 +35,7 @@ public class iTween : MonoBehaviour
         if (points == null) return;
         elapsed += Time.deltaTime;
         float f = duration <= 0 ? 1 : Mathf.Clamp(elapsed / duration, 0, 1);
-        transform.position = PointAt(f);
+        transform.position = f >= 1 ? points[points.Length - 1] : PointAt(f);
         if (f >= 1) points = null;
     }
 

@@ -73,6 +73,11 @@ public class JobTests
     {
         Play.Launch();
         Engine.Run(0.2f);
+        MyAds.current.HideMyAds();
+        Engine.Frame();
+        Assert.False(GameScene.Tap("Get 3 diamond") || PromoDrawn());
+        PlayGame.ShowCoin();
+        Engine.Frame();
         Assert.True(GameScene.Tap("Get 3 diamond"));
         Assert.True(Play.Drawn("Would you install it?"));
         Assert.Equal(0, PlayGame._Diamon.Get());
@@ -144,6 +149,8 @@ public class JobTests
         GameScene.Tap("Skill0");
         Assert.Equal((1, 50), (PlayGame._levelSkill[0].Get(), PlayGame._Gold.Get()));
         Assert.Equal((6, 1), (Play.Archers[0]._dame, Play.Archers[1]._dame));
+        GameScene.Tap(new Vector3(960, 900, 0));
+        Assert.Equal((1, PlayGame.GameState.Gameplay), (PlayGame._levelSkill[0].Get(), PlayGame._stateGame));
         GameScene.Tap("Skill0");
         Assert.Equal((1, 50), (PlayGame._levelSkill[0].Get(), PlayGame._Gold.Get()));
         Assert.Equal(PlayGame.GameState.MyAds, PlayGame._stateGame);
@@ -258,14 +265,18 @@ public class JobTests
     {
         Play.Launch();
         var arrow = GameObject.Find("Arrow");
-        Assert.True(arrow.GetComponent<Collider2D>().enabled);
+        var collider = arrow.GetComponent<Collider2D>();
         Assert.Equal(new Vector3(-0.5f, 0.5f, 1), arrow.transform.localScale);
         Engine.Run(0.3f);
         var p = arrow.transform.position;
         Assert.True(p.x < 2 && p.x > -4 && p.y > -3.6f, p.ToString());
+        Assert.False(collider.enabled);
         Assert.True(Play.Until(() => !arrow.activeSelf, 0.5f));
-        arrow.GetComponent<Arrow>().target = null;
+        arrow.transform.position = new Vector3(6, -3.6f, 0);
         arrow.SetActive(true);
+        Engine.Frame();
+        Assert.False(collider.enabled);
+        arrow.GetComponent<Arrow>().target = null;
         Engine.Frame();
         Assert.False(arrow.activeSelf);
     }

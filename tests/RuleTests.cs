@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -84,21 +83,20 @@ public class RuleTests
     }
 
     [Fact]
-    public void MyAds_ListParseStopsAtShortEntry()
+    public void MyAds_ListParseDropsShortEntries()
     {
         File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "PromoServer", "short.txt"),
-            "head,x,y-0,a,First,http://a.example,com.a,2,http://127.0.0.1:8765/ads0.png\n-1,b,Short-2,c,Never,l,p,0,i\n");
+            "head,x,y-0,a,First,http://a.example,com.a,2," + PromoServer.Url + "ads0.png\n-1,b,Short-2,c,Odd,l,p,x," + PromoServer.Url + "ads1.png\n");
         Play.Launch();
         Engine.Run(0.2f);
         var ads = MyAds.current;
         ads.url = PromoServer.Url + "short.txt";
         ads.InitAds();
-        Engine.Frame();
-        Assert.Equal(3, ads._numberAds);
+        Engine.Run(0.2f);
+        Assert.Equal(2, ads._numberAds);
         Assert.Equal(("a", "First", "com.a", 2), (ads.MyAdsClass[0]._dbName, ads.MyAdsClass[0]._Name, ads.MyAdsClass[0]._PackName, ads.MyAdsClass[0].Bonus));
-        Assert.Equal(("Short", null), (ads.MyAdsClass[1]._Name, ads.MyAdsClass[1]._link));
-        Assert.Null(ads.MyAdsClass[2]);
-        Assert.IsType<IndexOutOfRangeException>(Engine.Errors.Single());
+        Assert.Equal(("Odd", 0), (ads.MyAdsClass[1]._Name, ads.MyAdsClass[1].Bonus));
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -158,7 +156,7 @@ public class RuleTests
         ads.ShowInterstitial();
         string log = Play.Out(() => { ads.ShowInterstitial(); Engine.Run(3.1f); });
         Assert.Matches("(?s)HandleInterstitialLoaded.*Interstitial is not ready yet.*Interstitial ad shown", log);
-        Assert.Contains("Interstitial ad destroyed", Play.Out(() => Engine.Run(1)));
+        Assert.DoesNotContain("Interstitial ad destroyed", Play.Out(() => Engine.Run(1)));
         log = Play.Out(() => { ads.ShowInterstitial(); ads.interstitial.Show(); Engine.Run(3.1f); });
         Assert.Contains("Video ad shown", log);
     }

@@ -108,6 +108,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Pending(this, methodName, Time.time + time)); }
 
         public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.target == this); }
+        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(p => p.target == this && p.method == methodName); }
 
         /// <summary>Runs the routine to its first yield now; it goes on once a frame from the next frame.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
